@@ -1,0 +1,6 @@
+using System.Runtime.CompilerServices;
+
+namespace DeepL.Persistence.Option
+{
+    class AssemblyInfo { }
+}
