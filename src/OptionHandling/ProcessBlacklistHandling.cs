@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Linq;
-using DeepL.Models.App.Autoupdate;
 using DeepL.Models.OptionsHandling;
 using DeepL.Persistence.Option.Entities;
 using DeepL.Utilities;

@@ -3,6 +3,7 @@ using DeepL.Models.App;
 using DeepL.Models.OptionsHandling;
 using DeepL.Persistence.Option.Entities;
 using DeepL.Utilities.Logging;
+using DeepL.Utilities.Native;
 
 namespace DeepL.Persistence.Option
 {

@@ -1,0 +1,6 @@
+namespace DeepL.Models.DocumentTranslation;
+
+public enum DocTransSaveFolderStrategy {
+    Default,
+    Custom,
+}

@@ -1,0 +1,7 @@
+namespace DeepL.Models.DocumentTranslation.Formality;
+
+public enum DocTransFormality {
+    Default,
+    Formal,
+    Informal,
+}

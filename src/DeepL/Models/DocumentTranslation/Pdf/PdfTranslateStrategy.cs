@@ -1,0 +1,6 @@
+namespace DeepL.Models.DocumentTranslation.Pdf;
+
+public enum PdfTranslateStrategy {
+    Default,
+    ConvertToDocx,
+}

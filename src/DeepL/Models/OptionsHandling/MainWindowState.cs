@@ -1,0 +1,6 @@
+namespace DeepL.Models.OptionsHandling;
+
+public enum MainWindowState {
+    Normal,
+    Maximized,
+}

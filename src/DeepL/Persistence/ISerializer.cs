@@ -1,0 +1,32 @@
+using System.IO;
+using Newtonsoft.Json;
+using Newtonsoft.Json.Converters;
+
+namespace DeepL.Persistence;
+
+public interface ISerializer {
+    /// <returns>null when the stream is empty</returns>
+    T? Deserialize <T>( Stream stream );
+
+    void Serialize <T>( Stream stream, T value );
+}
+
+/// <summary>
+/// Indented JSON through Newtonsoft.Json; it fills get-only members from the stream.
+/// </summary>
+public sealed class JsonStreamSerializer : ISerializer {
+    private readonly JsonSerializer serializer = JsonSerializer.Create( new JsonSerializerSettings {
+        Formatting = Formatting.Indented,
+        Converters = { new VersionConverter() },
+    } );
+
+    public T? Deserialize <T>( Stream stream ) {
+        using var reader = new JsonTextReader( new StreamReader( stream ) );
+        return serializer.Deserialize <T>( reader );
+    }
+
+    public void Serialize <T>( Stream stream, T value ) {
+        using var writer = new StreamWriter( stream );
+        serializer.Serialize( writer, value );
+    }
+}
