@@ -1,6 +1,5 @@
 using System.IO;
 using Newtonsoft.Json;
-using Newtonsoft.Json.Converters;
 
 namespace DeepL.Persistence;
 
@@ -12,12 +11,12 @@ public interface ISerializer {
 }
 
 /// <summary>
-/// Indented JSON through Newtonsoft.Json; it fills get-only members from the stream.
+/// Indented JSON through Newtonsoft.Json, which fills get-only members from the stream
+/// and writes versions and cultures as strings.
 /// </summary>
 public sealed class JsonStreamSerializer : ISerializer {
     private readonly JsonSerializer serializer = JsonSerializer.Create( new JsonSerializerSettings {
         Formatting = Formatting.Indented,
-        Converters = { new VersionConverter() },
     } );
 
     public T? Deserialize <T>( Stream stream ) {
