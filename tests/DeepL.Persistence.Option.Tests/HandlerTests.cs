@@ -154,7 +154,7 @@ namespace DeepL.Persistence.Option.Tests
         [InlineData(false, "proxy.local", 8080, null)]
         [InlineData(true, " ", 8080, null)]
         [InlineData(true, "proxy.local", 65536, null)]
-        public void SentryProxyUrlIsBuiltOnlyFromApplicableSettings(bool useProxy, string host, int port, string expected)
+        public void SentryProxyUrlIsBuiltOnlyFromApplicableSettings(bool useProxy, string host, int port, string? expected)
         {
             var proxy = client.Get<IUserProxyHandling>();
             proxy.ProtocolScheme = ProxyProtocolScheme.Https;

@@ -5,7 +5,7 @@ namespace DeepL.Utilities.Native;
 /// </summary>
 public enum Key {
     None = 0,
-    C    = VirtualKey.VK_C,
+    C    = 0x43,
     D    = 0x44,
     Q    = 0x51,
 }
@@ -18,9 +18,6 @@ public enum VirtualKey {
 /// Modifiers of a hot key, as Win32 takes them.
 /// </summary>
 public enum ModifierKeys {
-    None    = 0,
     Alt     = 1,
     Control = 2,
-    Shift   = 4,
-    Windows = 8,
 }
