@@ -20,8 +20,6 @@ namespace DeepL.Persistence.Option.Tests
     {
         private readonly Client client = new();
 
-        private Client Restarted() => client.Restart();
-
         /// <summary>
         /// Deletes the settings file, so that a change that is saved brings it back.
         /// </summary>
@@ -39,7 +37,7 @@ namespace DeepL.Persistence.Option.Tests
             window.SetPosition(MainWindowState.Normal, 10, 20, 300, 400);
             window.SetPosition(MainWindowState.Maximized, 0, 0, 1920, 1080);
 
-            var read = Restarted().Get<IWindowConfigurationHandling>();
+            var read = client.Restart().Get<IWindowConfigurationHandling>();
             Assert.Equal(MainWindowState.Maximized, read.LastWindowState);
             Assert.Equal(new double?[] { 10, 20, 300, 400 }, new[] { read.WindowLeft, read.WindowTop, read.WindowWidth, read.WindowHeight });
 
@@ -55,7 +53,7 @@ namespace DeepL.Persistence.Option.Tests
             dialogs.HasReceivedFeedbackPrompt = true;
             dialogs.HasQuickyOnboardingBeenShown = true;
 
-            var read = Restarted().Get<IDialogConfigurationHandling>();
+            var read = client.Restart().Get<IDialogConfigurationHandling>();
             Assert.Equal(2, read.NotificationOpenedCount);
             Assert.True(read.HasReceivedFeedbackPrompt);
             Assert.True(read.HasQuickyOnboardingBeenShown);
@@ -67,10 +65,10 @@ namespace DeepL.Persistence.Option.Tests
             client.Get<IAppConfigurationHandling>().SaveUpdatedVersion(new Version(1, 2), new Version(1, 3));
             Assert.Single(client.Infos);
 
-            var app = Restarted().Get<IAppConfigurationHandling>();
+            var app = client.Restart().Get<IAppConfigurationHandling>();
             Assert.Equal((new Version(1, 2), new Version(1, 3)), app.GetAndClearUpdatedVersions());
             Assert.Equal((null, null), app.GetAndClearUpdatedVersions());
-            Assert.Equal((null, null), Restarted().Get<IAppConfigurationHandling>().GetAndClearUpdatedVersions());
+            Assert.Equal((null, null), client.Restart().Get<IAppConfigurationHandling>().GetAndClearUpdatedVersions());
         }
 
         [Fact]
@@ -80,7 +78,7 @@ namespace DeepL.Persistence.Option.Tests
             var users = client.Get<IUserConfigurationHandling>();
             users.User = user;
 
-            var read = Restarted().Get<IUserConfigurationHandling>();
+            var read = client.Restart().Get<IUserConfigurationHandling>();
             Assert.Equal(user, read.User);
             Assert.Equal("token", read.UserToken);
             Assert.False(SavesAfterDeletion(() => users.User = user));
@@ -93,12 +91,12 @@ namespace DeepL.Persistence.Option.Tests
             var users = client.Get<IUserConfigurationHandling>();
             users.User = new UserSso("a@b.c", "Ann", TeamStatus.None, AccountProduct.NotSet, SubscriptionStatus.None, new LoginDataSso("sso", cookies));
 
-            var sso = Assert.IsType<UserSso>(Restarted().Get<IUserConfigurationHandling>().User);
+            var sso = Assert.IsType<UserSso>(client.Restart().Get<IUserConfigurationHandling>().User);
             Assert.Equal(("a@b.c", "sso"), (sso.EMail, sso.Token));
             Assert.Equal(cookies, sso.SsoCookies);
 
             users.User = new UserNone();
-            var read = Restarted().Get<IUserConfigurationHandling>();
+            var read = client.Restart().Get<IUserConfigurationHandling>();
             Assert.IsType<UserNone>(read.User);
             Assert.Null(read.UserToken);
         }
@@ -110,7 +108,7 @@ namespace DeepL.Persistence.Option.Tests
         {
             client.Get<IPersistedInputHandling>().Persist(new PersistedInput("idp.example"));
 
-            Assert.Equal("idp.example", Restarted().Get<IPersistedInputHandling>().SsoIdentityProvider);
+            Assert.Equal("idp.example", client.Restart().Get<IPersistedInputHandling>().SsoIdentityProvider);
         }
 
         [Fact]
@@ -122,15 +120,15 @@ namespace DeepL.Persistence.Option.Tests
             Assert.False(blacklist.AddProcessToBlacklist(Editor()));
             Assert.True(blacklist.AddProcessToBlacklist(new ProcessInfo("shell", "shell.exe", @"C:\shell.exe", "Shell")));
 
-            var read = Restarted().Get<IProcessBlacklistHandling>();
+            var read = client.Restart().Get<IProcessBlacklistHandling>();
             Assert.True(read.IsProcessBlacklisted(Editor()));
             Assert.Equal(new[] { "Editor", "Shell" }, read.ProcessBlacklist.Select(process => process.DisplayName));
             Assert.Equal(new byte[] { 1, 2 }, read.ProcessBlacklist[0].Icon);
 
             Assert.True(read.RemoveProcessToBlacklist(Editor()));
-            Assert.False(Restarted().Get<IProcessBlacklistHandling>().IsProcessBlacklisted(Editor()));
+            Assert.False(client.Restart().Get<IProcessBlacklistHandling>().IsProcessBlacklisted(Editor()));
             read.ClearBlacklist();
-            Assert.Empty(Restarted().Get<IProcessBlacklistHandling>().ProcessBlacklist);
+            Assert.Empty(client.Restart().Get<IProcessBlacklistHandling>().ProcessBlacklist);
         }
 
         [Fact]
@@ -145,7 +143,7 @@ namespace DeepL.Persistence.Option.Tests
             proxy.Port = 8080;
 
             Assert.Equal(4, changes);
-            var read = Restarted().Get<IUserProxyHandling>();
+            var read = client.Restart().Get<IUserProxyHandling>();
             Assert.Equal((true, ProxyProtocolScheme.Https, "proxy.local", 8080), (read.UseProxy, read.ProtocolScheme, read.Host, read.Port));
         }
 
@@ -192,7 +190,7 @@ namespace DeepL.Persistence.Option.Tests
             preferences.PdfTranslateStrategy = PdfTranslateStrategy.ConvertToDocx;
 
             Assert.Equal(new[] { "shortcut", "shortcut", "quicky", "quicky", "capture", "capture", "capture" }, published);
-            var read = Restarted().Get<IUserPreferencesHandling>();
+            var read = client.Restart().Get<IUserPreferencesHandling>();
             Assert.Equal((Key.D, true, Key.Q, true, 300d, 200d, "de"), (read.CustomShortcutKey, read.IsCustomShortcutKeyEnabled,
                 read.QuickyKey, read.IsQuickyEnabled, read.QuickyWidth, read.QuickyHeight, read.QuickyLastTargetLanguage));
             Assert.Equal((Key.C, true, "de-DE"), (read.ScreenCaptureKey, read.IsScreenCaptureEnabled, read.ScreenCaptureLanguages[0].Name));
@@ -201,7 +199,7 @@ namespace DeepL.Persistence.Option.Tests
                     read.DocTransLastFormality, read.DocTransLastGlossary, read.PdfTranslateStrategy));
 
             preferences.DocTransLastGlossary = null;
-            Assert.Null(Restarted().Get<IUserPreferencesHandling>().DocTransLastGlossary);
+            Assert.Null(client.Restart().Get<IUserPreferencesHandling>().DocTransLastGlossary);
         }
 
         [Fact]
@@ -226,7 +224,7 @@ namespace DeepL.Persistence.Option.Tests
             changer.IsShortcutEnabled = false;
 
             Assert.Equal(new[] { true, false }, published);
-            Assert.False(Restarted().Get<IShortcutStatusChanger>().IsShortcutEnabled);
+            Assert.False(client.Restart().Get<IShortcutStatusChanger>().IsShortcutEnabled);
         }
 
         [Fact]
