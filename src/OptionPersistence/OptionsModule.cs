@@ -12,6 +12,7 @@ namespace DeepL.Persistence.Option
     {
         protected override void Load(ContainerBuilder builder)
         {
+            // Made through OptionsRepository's Func<string, IStreamProvider>, which hands in the settings file's name.
             builder.RegisterType<FileStreamProvider>().As<IStreamProvider>();
             builder.RegisterType<JsonStreamSerializer>().As<ISerializer>().SingleInstance();
             builder.RegisterType<UserNone>();
