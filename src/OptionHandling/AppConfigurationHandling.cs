@@ -7,28 +7,28 @@ namespace DeepL.Persistence.Option.Handling
 {
     internal class AppConfigurationHandling : IAppConfigurationHandling
     {
-        private readonly IRepository<Entities.Options> changeEntity;
+        private readonly IRepository<Entities.Options> repository;
         private readonly ILogger logger;
 
-        public AppConfigurationHandling(IRepository<Entities.Options> changeEntity, ILogger logger)
+        public AppConfigurationHandling(IRepository<Entities.Options> repository, ILogger logger)
         {
-            this.changeEntity = changeEntity;
+            this.repository = repository;
             this.logger = logger;
         }
 
         public void SaveUpdatedVersion(Version from, Version to)
         {
-            changeEntity.Entity.Configuration.App.UpdatedFromVersion = from;
-            changeEntity.Entity.Configuration.App.UpdatedToVersion = to;
-            changeEntity.Save();
+            repository.Entity.Configuration.App.UpdatedFromVersion = from;
+            repository.Entity.Configuration.App.UpdatedToVersion = to;
+            repository.Save();
 
             logger.Info("Saved updated to version {NewVersion}", args: to);
         }
 
         public (Version oldVersion, Version newVersion) GetAndClearUpdatedVersions()
         {
-            Version appNewVersion = changeEntity.Entity.Configuration.App.UpdatedToVersion;
-            Version appOldVersion = changeEntity.Entity.Configuration.App.UpdatedFromVersion;
+            Version appNewVersion = repository.Entity.Configuration.App.UpdatedToVersion;
+            Version appOldVersion = repository.Entity.Configuration.App.UpdatedFromVersion;
 
             logger.Info(
                 "Retrieved update from version {OldVersion} to version {NewVersion}",
@@ -37,9 +37,9 @@ namespace DeepL.Persistence.Option.Handling
 
             if (appNewVersion is not null)
             {
-                changeEntity.Entity.Configuration.App.UpdatedToVersion = null;
-                changeEntity.Entity.Configuration.App.UpdatedFromVersion = null;
-                changeEntity.Save();
+                repository.Entity.Configuration.App.UpdatedToVersion = null;
+                repository.Entity.Configuration.App.UpdatedFromVersion = null;
+                repository.Save();
             }
 
             return (oldVersion: appOldVersion, newVersion: appNewVersion);
