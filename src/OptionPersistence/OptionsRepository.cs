@@ -34,7 +34,7 @@ namespace DeepL.Persistence.Option
 
         protected override Entities.Options MigrationStep(Entities.Options loadedEntity)
         {
-            if (loadedEntity.SchemaVersion == 1)
+            if (loadedEntity.SchemaVersion == Entities.Options.CurrentSchemaVersion)
             {
                 // No migration needed.
                 return loadedEntity;
@@ -91,7 +91,7 @@ namespace DeepL.Persistence.Option
             }
 
             HandleLastMigrationAction:
-            loadedEntity.SchemaVersion = 1;
+            loadedEntity.SchemaVersion = Entities.Options.CurrentSchemaVersion;
             return loadedEntity;
         }
 
@@ -99,7 +99,7 @@ namespace DeepL.Persistence.Option
         {
             Entity = new Entities.Options
             {
-                SchemaVersion = 1, Version = appInfo.Version,
+                SchemaVersion = Entities.Options.CurrentSchemaVersion, Version = appInfo.Version,
             };
 
             return Entity;
