@@ -24,12 +24,12 @@ namespace DeepL.Persistence.Option.Handling
                         new UserSso(user.UserEmail ?? "", user.UserName ?? "", user.TeamStatus ?? TeamStatus.None,
                             user.AccountProduct ?? AccountProduct.NotSet,
                             user.SubscriptionStatus ?? SubscriptionStatus.None,
-                            new LoginDataSso(ssoToken, ssoData) as ILoginData) as IUser,
+                            new LoginDataSso(ssoToken, ssoData)),
                     { UserToken: { } token } user =>
                         new UserOrdinary(user.UserEmail ?? "", user.UserName ?? "",
                             user.TeamStatus ?? TeamStatus.None, user.AccountProduct ?? AccountProduct.NotSet,
                             user.SubscriptionStatus ?? SubscriptionStatus.None,
-                            new LoginData(token) as ILoginData, user.KeepLogin),
+                            new LoginData(token), user.KeepLogin),
                     _ => userNoneFactory.Invoke(),
                 };
             }
