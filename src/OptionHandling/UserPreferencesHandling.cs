@@ -65,10 +65,9 @@ namespace DeepL.Persistence.Option.Handling
             get => (Key?)UserPreferences.ShortcutKey;
             set
             {
-                Key? newValue = value;
-                if ((Key?)UserPreferences.ShortcutKey != newValue)
+                if ((Key?)UserPreferences.ShortcutKey != value)
                 {
-                    UserPreferences.ShortcutKey = (int?)newValue;
+                    UserPreferences.ShortcutKey = (int?)value;
                     Save();
                     observeCustomShortcutKeyChanges.OnNextUnit();
                 }
